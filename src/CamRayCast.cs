@@ -4,6 +4,7 @@ using System.Linq;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using Object = UnityEngine.Object;
+using Debug = UnityEngine.Debug;
 
 [Serializable]
 public class CamRayCast : MonoBehaviour

@@ -83,7 +83,7 @@ public class GameControl : MonoBehaviour {
 	/// Counts ind_timer down 2, 1, 0 at 1.5 s steps, so vr_timer needs at least 3 entries; the
 	/// scene reloads about 4.5 s after the call.
 	/// </summary>
-	IEnumerator GameOver()
+	public IEnumerator GameOver()
 	{
 		Debug.Log("GAmeOverr");
 		gameOver=true;
