@@ -74,7 +74,7 @@ namespace UnityEngine
 			foreach (Rigidbody body in Live().Select(g => g.rigidbody).Where(r => r != null).ToList())
 				body.transform.position += body.velocity * Time.deltaTime;
 			Each(list, b => b.started, b => b.Call("LateUpdate", null));
-			Each(list, b => b.started && b.GetComponent<Animator>() != null, b => b.Call("OnAnimatorIK", 0));
+			Each(list, b => b.started && b.gameObject.GetComponent<Animator>() != null, b => b.Call("OnAnimatorIK", 0));
 			GUI.drawn.Clear();
 			GUI.matrix = Matrix4x4.identity;
 			Each(list, b => b.started, b => b.Call("OnGUI", null));
@@ -165,7 +165,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { Escape }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 

@@ -81,11 +81,6 @@ namespace UnityEngine
 				f.SetValue(to, Remap(f.GetValue(from), map));
 			}
 		}
-
-		public override string ToString()
-		{
-			return name;
-		}
 	}
 
 	public class GameObject : Object
@@ -210,26 +205,6 @@ namespace UnityEngine
 		{
 			get { return gameObject.active; }
 			set { gameObject.active = value; }
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
-		}
-
-		public Component GetComponent(string type)
-		{
-			return gameObject.GetComponent(type);
-		}
-
-		public T GetComponent<T>() where T : Component
-		{
-			return gameObject.GetComponent<T>();
-		}
-
-		public void SendMessage(string methodName, object value = null)
-		{
-			gameObject.SendMessage(methodName, value);
 		}
 
 		/// <summary>Calls a method of this name with none or one parameter, public or not, if it has one.</summary>
