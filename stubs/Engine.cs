@@ -57,7 +57,7 @@ namespace UnityEngine
 		static void Each(List<MonoBehaviour> list, Func<MonoBehaviour, bool> when, Action<MonoBehaviour> act)
 		{
 			foreach (MonoBehaviour b in list)
-				if (b.gameObject.activeInHierarchy && b.gameObject.components.Contains(b) && when(b))
+				if (b.gameObject.activeInHierarchy && when(b))
 					act(b);
 		}
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity's object model: Object, GameObject, Component, Transform and MonoBehaviour,
-// with messages, coroutines, Invoke, Instantiate and Destroy.
+// with messages, coroutines, InvokeRepeating, Instantiate and Destroy.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,12 +17,10 @@ namespace UnityEngine
 			return o != null;
 		}
 
+		/// <summary>The object leaves the scene at the end of the frame.</summary>
 		public static void Destroy(Object obj)
 		{
-			if (obj is GameObject g)
-				g.Destroy();
-			else if (obj is Component c)
-				c.gameObject.components.Remove(c);
+			((GameObject)obj).Destroy();
 		}
 
 		/// <summary>Copies the object with its children and components; references into the copied
@@ -320,7 +318,7 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-		/// <summary>A coroutine or an Invoke, due from a frame and a scaled time on.</summary>
+		/// <summary>A coroutine or a repeating invoke, due from a frame and a scaled time on.</summary>
 		class Pending
 		{
 			public IEnumerator routine;
@@ -353,11 +351,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void Invoke(string methodName, float time)
-		{
-			InvokeRepeating(methodName, time, -1);
-		}
-
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			pending.Add(new Pending { method = methodName, at = Time.time + time, repeat = repeatRate });
@@ -382,10 +375,7 @@ namespace UnityEngine
 					continue;
 				}
 				Call(p.method, null);
-				if (p.repeat < 0)
-					pending.Remove(p);
-				else
-					p.at += p.repeat;
+				p.at += p.repeat;
 			}
 		}
 	}
