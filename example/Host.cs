@@ -62,7 +62,11 @@ public class Host
 					break;
 				case "release":
 					for (int i = 0; i < Input.touchCount; i++)
-						Input.touches[i] = new Touch { position = Input.touches[i].position, fingerId = Input.touches[i].fingerId, phase = TouchPhase.Ended };
+					{
+						Touch lifted = Input.touches[i];
+						lifted.phase = TouchPhase.Ended;
+						Input.touches[i] = lifted;
+					}
 					break;
 				case "tilt":
 					Input.acceleration = new Vector3(Number(w[1]), Number(w[2]), Number(w[3]));

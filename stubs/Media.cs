@@ -2,7 +2,6 @@
 // blank and named, sources print the clip they start, the Animator is in the state the host sets,
 // and AndroidJavaObject stands in for a Java ad plugin.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
