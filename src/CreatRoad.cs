@@ -36,7 +36,7 @@ public class CreatRoad : MonoBehaviour {
 			}
 		}
 		
-		if(cam_.transform.position.z > init_.z + 100)
+		if(cam_.transform.position.z > init_.z - inc_ + 100)
 		Destroy(this.gameObject);
 	}
 }

@@ -99,18 +99,18 @@ public class Opponent_AI : MonoBehaviour {
 	{
 		RaycastHit rcLef = new RaycastHit();
 		RaycastHit rcRig = new RaycastHit();
-		// A ray that hits nothing leaves distance 0, which reads as blocked; the left-pointing ray
+		// A side counts as blocked only when its ray hits within 4.5; the left-pointing ray
 		// fills rcRig and the right-pointing one fills rcLef.
-		Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1, transform.position.z), new Vector3(-1, 0, 0), out rcRig, 100);
-		Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1, transform.position.z), new Vector3(1, 0, 0), out rcLef, 100);
+		bool hitRig = Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1, transform.position.z), new Vector3(-1, 0, 0), out rcRig, 100);
+		bool hitLef = Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1, transform.position.z), new Vector3(1, 0, 0), out rcLef, 100);
 		bool des_L=false,des_R=false;
-		if(rcLef.distance<=4.5f)
+		if(hitLef&&rcLef.distance<=4.5f)
 		{	
 		des_L=false;
 		}else{
 			des_L=true;
 		}
-		if(rcRig.distance<=4.5f)
+		if(hitRig&&rcRig.distance<=4.5f)
 		{	
 		des_R=false;
 		}

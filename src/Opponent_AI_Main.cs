@@ -57,18 +57,17 @@ public class Opponent_AI_Main : MonoBehaviour {
 	{
 		RaycastHit rcLef = new RaycastHit();
 		RaycastHit rcRig = new RaycastHit();
-		// A ray that hits nothing leaves distance 0, which counts as blocked, so lone cars with no
-		// walls in reach never change lane.
-		Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1, transform.position.z), new Vector3(-1, 0, 0), out rcRig, 100);
-		Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1, transform.position.z), new Vector3(1, 0, 0), out rcLef, 100);
+		// A side counts as blocked only when its ray hits within 4.5.
+		bool hitRig = Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1, transform.position.z), new Vector3(-1, 0, 0), out rcRig, 100);
+		bool hitLef = Physics.Raycast(new Vector3(transform.position.x, transform.position.y+1, transform.position.z), new Vector3(1, 0, 0), out rcLef, 100);
 		bool des_L=false,des_R=false;
-		if(rcLef.distance<=4.5f)
+		if(hitLef&&rcLef.distance<=4.5f)
 		{	
 		des_L=false;
 		}else{
 			des_L=true;
 		}
-		if(rcRig.distance<=4.5f)
+		if(hitRig&&rcRig.distance<=4.5f)
 		{	
 		des_R=false;
 		}

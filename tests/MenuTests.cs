@@ -22,14 +22,13 @@ public class MenuTests : Game
 	}
 
 	[Fact]
-	public void Car_with_no_wall_in_ray_reach_keeps_its_lane()
+	public void Car_with_no_wall_in_ray_reach_changes_lane()
 	{
 		Open("menu");
 		Obj("WallLeft").active = false;
 		Obj("WallRight").active = false;
-		Run("wait 4");
-		Assert.Equal(0, Obj("CarB(Clone)").transform.position.x);
-		Assert.Equal(0, Obj("CarA(Clone)").transform.position.x);
+		Run("wait 2");
+		Assert.NotEqual(0, Obj("CarB(Clone)").transform.position.x);
 	}
 
 	[Fact]

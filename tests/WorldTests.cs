@@ -19,7 +19,8 @@ public class WorldTests : Game
 		Assert.NotNull(Obj("Car"));
 		Run("wait 1");
 		Assert.Throws<System.ArgumentException>(() => Obj("Car"));
-		Run("wait 3");
+		Obj("Bike0").transform.position = new Vector3(0, 0, 110);
+		Run("wait 0.1");
 		Assert.Throws<System.ArgumentException>(() => Obj("Road"));
 		Assert.NotNull(Obj("Road(Clone)"));
 		Run("send HurdleCleaner OnTriggerEnter Boost", "send HurdleCleaner OnTriggerEnter Hurdle");
