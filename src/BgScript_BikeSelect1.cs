@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 [System.Serializable]
 public class BgScript_BikeSelect1 : MonoBehaviour
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 /// <summary>
 /// Drives the player bike: tilt steering, nitro and stunt input from touch zones or forward/back
 /// tilt, cash awards, crash handling and the speed and distance HUD.
@@ -451,13 +449,13 @@ public class BikeControl : MonoBehaviour
             // The speed readout never shows more than the target speed_.
             if (speed_cur < speed_)
             {
-                GUI.Label(new Rect(Swidth / 2, Sheight - 140, (float)205, (float)42), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(speed_cur.ToString("F0"), " km/h \n  "), num3.ToString("F0")), " km"), meeter_);
-                GUI.Label(new Rect((float)0, Sheight - 140, (float)205, (float)42), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(speed_cur.ToString("F0"), " km/h \n  "), num3.ToString("F0")), " km"), meeter_);
+                GUI.Label(new Rect(Swidth / 2, Sheight - 140, (float)205, (float)42), speed_cur.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
+                GUI.Label(new Rect((float)0, Sheight - 140, (float)205, (float)42), speed_cur.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
             }
             else
             {
-                GUI.Label(new Rect(Swidth / 2, Sheight - 140, (float)205, (float)42), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(speed_.ToString("F0"), " km/h \n  "), num3.ToString("F0")), " km"), meeter_);
-                GUI.Label(new Rect((float)0, Sheight - 140, (float)205, (float)42), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(speed_.ToString("F0"), " km/h \n  "), num3.ToString("F0")), " km"), meeter_);
+                GUI.Label(new Rect(Swidth / 2, Sheight - 140, (float)205, (float)42), speed_.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
+                GUI.Label(new Rect((float)0, Sheight - 140, (float)205, (float)42), speed_.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
             }
             // The high score is saved while the run is still going, as soon as the distance passes
             // it.
@@ -473,7 +471,7 @@ public class BikeControl : MonoBehaviour
         Vector2 vector;
         // Each scale factor is the screen size divided by the design size; for example 1920/1280
         // is 1.5.
-        vector = new Vector2(Screen.width / UnityBuiltins.parseFloat(screenWidth), Screen.height / UnityBuiltins.parseFloat(screenHeight));
+        vector = new Vector2(Screen.width / (float)screenWidth, Screen.height / (float)screenHeight);
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(vector.x, vector.y, 1f));
     }
 

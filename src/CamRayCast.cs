@@ -1,10 +1,5 @@
 using System;
-using System.Diagnostics;
-using System.Linq;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using Object = UnityEngine.Object;
-using Debug = UnityEngine.Debug;
 
 [Serializable]
 public class CamRayCast : MonoBehaviour
