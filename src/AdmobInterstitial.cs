@@ -23,22 +23,19 @@ public class AdmobInterstitial : MonoBehaviour
         {
             s_Controller = this;
             jo = new AndroidJavaObject("com.example.googleplayplugin.playads");
-            jo.Call("playintads", args: new object[1]
-            {
-                InterUnit_Id
-            });
+            jo.Call("playintads", InterUnit_Id);
         }
     }
     public virtual void Update()
     {
         // If Awake skipped setup, jo stays null and this call throws. The preference check comes
         // first so it short-circuits when ads are off.
-        if (PlayerPrefs.GetInt("Ads", defaultValue:0) == 0 && jo.Call<bool>("isInterstitialLoaded", new object[0]) && bol_)
+        if (PlayerPrefs.GetInt("Ads", 0) == 0 && jo.Call<bool>("isInterstitialLoaded") && bol_)
         {
             // Cleared before display so the interstitial shows once; being static, it stays false
             // for later instances too.
             bol_ = false;
-            jo.Call("displayInterstitial", new object[0]);
+            jo.Call("displayInterstitial");
         }
     }
 }

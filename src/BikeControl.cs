@@ -131,10 +131,10 @@ public class BikeControl : MonoBehaviour
     /// </summary>
     public virtual IEnumerator helpPause()
     {
-        yield return new WaitForSeconds((float)8);
+        yield return new WaitForSeconds(8);
         help_bool = true;
         audio.Pause();
-        Time.timeScale = (float)0;
+        Time.timeScale = 0;
     }
 
     public virtual void showhelp()
@@ -157,7 +157,7 @@ public class BikeControl : MonoBehaviour
         yield return new WaitForSeconds(1.3f);
         audio.clip = eng_start;
         audio.Play();
-        yield return new WaitForSeconds((float)3);
+        yield return new WaitForSeconds(3);
         audio.clip = eng_drive;
         audio.Play();
     }
@@ -202,7 +202,7 @@ public class BikeControl : MonoBehaviour
                 audio.Play();
             }
             // Rigidbody speed in m/s times 3.6 gives km/h; for example 20 m/s is 72 km/h.
-            float num = rigidbody.velocity.magnitude * (float)3.6;
+            float num = rigidbody.velocity.magnitude * 3.6f;
             speed_cur = num;
             // Tilt is doubled and then capped to unit length so hard tilts do not push steering
             // past 1.
@@ -252,7 +252,7 @@ public class BikeControl : MonoBehaviour
                             nitros_.Play();
                         }
                         audio.pitch = 1.6f;
-                        maincam.distance_set = (float)7.5;
+                        maincam.distance_set = 7.5f;
                     }
                 }
                 else if (audio.pitch != 1)
@@ -322,7 +322,7 @@ public class BikeControl : MonoBehaviour
                 }
                 else if (!Fire_Btn || !(boost_amoutn > 0))
                 {
-                    maincam.distance_set = (float)5.5;
+                    maincam.distance_set = 5.5f;
                     // The reset is skipped while a state is still in Blend Tree, or in
                     // MotorbikeShoot for the biker, so those states are not cut off.
                     if (anim.GetInteger("special") != 0 && !anim.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.Blend Tree"))
@@ -439,7 +439,7 @@ public class BikeControl : MonoBehaviour
         else if (!game_control.pause_ && !game_control.gameOver)
         {
             // Scales the GUI from a 1280x800 layout to the actual screen.
-            AutoResize((int)(Swidth), (int)(Sheight));
+            AutoResize((int)Swidth, (int)Sheight);
             if (biker_.ammo_count > 0)
             {
             }
@@ -449,17 +449,17 @@ public class BikeControl : MonoBehaviour
             // The speed readout never shows more than the target speed_.
             if (speed_cur < speed_)
             {
-                GUI.Label(new Rect(Swidth / 2, Sheight - 140, (float)205, (float)42), speed_cur.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
-                GUI.Label(new Rect((float)0, Sheight - 140, (float)205, (float)42), speed_cur.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
+                GUI.Label(new Rect(Swidth / 2, Sheight - 140, 205, 42), speed_cur.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
+                GUI.Label(new Rect(0, Sheight - 140, 205, 42), speed_cur.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
             }
             else
             {
-                GUI.Label(new Rect(Swidth / 2, Sheight - 140, (float)205, (float)42), speed_.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
-                GUI.Label(new Rect((float)0, Sheight - 140, (float)205, (float)42), speed_.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
+                GUI.Label(new Rect(Swidth / 2, Sheight - 140, 205, 42), speed_.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
+                GUI.Label(new Rect(0, Sheight - 140, 205, 42), speed_.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
             }
             // The high score is saved while the run is still going, as soon as the distance passes
             // it.
-            if (num3 > PlayerPrefs.GetFloat("HighScore", (float)0))
+            if (num3 > PlayerPrefs.GetFloat("HighScore", 0))
             {
                 PlayerPrefs.SetFloat("HighScore", num3);
             }
@@ -616,7 +616,7 @@ public class BikeControl : MonoBehaviour
             if (PlayerPrefs.GetInt("Sound", 0) == 0 && !game_over)
             {
                 audio.loop = false;
-                audio.volume = (float)1;
+                audio.volume = 1;
                 audio.clip = crash_clip;
                 audio.Play();
             }
@@ -633,8 +633,8 @@ public class BikeControl : MonoBehaviour
             gameObject.rigidbody.angularVelocity = Vector3.zero;
             // The push is 80 times the speed in km/h along z, so faster crashes throw the ragdoll
             // further.
-            rg_doll_rigid.rigidbody.AddForce((new Vector3((float)0, (float)0, (float)80)) * speed_cur);
-            gameObject.rigidbody.AddForce((new Vector3((float)0, (float)0, (float)80)) * speed_cur);
+            rg_doll_rigid.rigidbody.AddForce(new Vector3(0, 0, 80) * speed_cur);
+            gameObject.rigidbody.AddForce(new Vector3(0, 0, 80) * speed_cur);
             Time.timeScale = 0.4f;
             StartCoroutine_Auto(SetGameOver());
             anim.SetBool("crash", true);
@@ -651,7 +651,7 @@ public class BikeControl : MonoBehaviour
                 if (PlayerPrefs.GetInt("Sound", 0) == 0 && !game_over)
                 {
                     audio.loop = false;
-                    audio.volume = (float)1;
+                    audio.volume = 1;
                     audio.clip = crash_clip;
                     audio.Play();
                 }
@@ -664,8 +664,8 @@ public class BikeControl : MonoBehaviour
                 rg_doll_rigid.rigidbody.velocity = gameObject.rigidbody.velocity;
                 gameObject.rigidbody.velocity = Vector3.zero;
                 gameObject.rigidbody.angularVelocity = Vector3.zero;
-                rg_doll_rigid.rigidbody.AddForce((new Vector3((float)0, (float)0, (float)80)) * speed_cur);
-                gameObject.rigidbody.AddForce((new Vector3((float)0, (float)0, (float)80)) * speed_cur);
+                rg_doll_rigid.rigidbody.AddForce(new Vector3(0, 0, 80) * speed_cur);
+                gameObject.rigidbody.AddForce(new Vector3(0, 0, 80) * speed_cur);
                 Time.timeScale = 0.4f;
                 StartCoroutine_Auto(SetGameOver());
                 anim.SetBool("crash", true);
@@ -680,13 +680,13 @@ public class BikeControl : MonoBehaviour
     /// </summary>
     public virtual IEnumerator SetGameOver()
     {
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1);
         if (PlayerPrefs.GetInt("Sound", 0) == 0 && !game_control.gameOver)
         {
             ohNo.Play();
         }
-        yield return new WaitForSeconds((float)3);
-        Time.timeScale = (float)1;
+        yield return new WaitForSeconds(3);
+        Time.timeScale = 1;
         StartCoroutine_Auto(game_control.GameOver());
         game_control.gameOver = true;
     }

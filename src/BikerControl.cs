@@ -34,7 +34,7 @@ public class BikerControl : MonoBehaviour {
 	/// every call.
 	/// </summary>
 	public virtual void OnAnimatorIK ( ) {
-			if((bool)animator)//check animator availability
+			if(animator)//check animator availability
 			if(ik_)//do we need
 			{
 				

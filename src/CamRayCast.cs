@@ -44,9 +44,9 @@ public class CamRayCast : MonoBehaviour
     {
         RaycastHit hit = new RaycastHit();
         // Casts 150 units along the object's forward axis. The distance field is not used here.
-        if (Physics.Raycast(new Vector3(transform.position.x,transform.position.y,transform.position.z), gameObject.transform.TransformDirection(Vector3.forward), out hit, 150))
+        if (Physics.Raycast(transform.position, gameObject.transform.TransformDirection(Vector3.forward), out hit, 150))
         {
-            Debug.DrawRay(new Vector3(transform.position.x,transform.position.y,transform.position.z), gameObject.transform.TransformDirection(Vector3.forward) * 150, Color.green);
+            Debug.DrawRay(transform.position, gameObject.transform.TransformDirection(Vector3.forward) * 150, Color.green);
             name_ = hit.collider.gameObject.name;
             // An "Enemy" hit whose name has no "Car" sets one side by comparing world X. The other
             // flag is left unchanged.
@@ -76,7 +76,7 @@ public class CamRayCast : MonoBehaviour
     public virtual void OnGUI()
     {
         // Debug label showing the name of the last object the ray hit.
-        GUI.Label(new Rect(0,0,200,300), name_ + "" + string.Empty);
+        GUI.Label(new Rect(0,0,200,300), name_);
     }
     public virtual bool checkEnemyPos()
     {
@@ -84,17 +84,17 @@ public class CamRayCast : MonoBehaviour
         if (GameObject.FindGameObjectsWithTag("EnemyBike") != null)
         {
             GameObject[] findGameObjectsWithTag = GameObject.FindGameObjectsWithTag("EnemyBike");
-            bool bol3_b = new bool();
-            foreach (GameObject ga3_go in findGameObjectsWithTag)
+            bool found = false;
+            foreach (GameObject enemy in findGameObjectsWithTag)
             {
-                var direction = ga3_go.transform.position - transform.position;
+                var direction = enemy.transform.position - transform.position;
                 float distanceSqr = direction.sqrMagnitude;
                 // distance is compared to the squared length, so the default 50 means a radius of
                 // about 7.07 units.
                 if (distanceSqr < distance)
-                    bol3_b = true;
+                    found = true;
             }
-            return bol3_b ? true : false;
+            return found;
         }
         else
         {

@@ -178,7 +178,7 @@ public class GameControl : MonoBehaviour {
 	public static void AutoResize (int screenWidth, int screenHeight){
         // Example: on 1920x1200 the ratio is 1.5 x 1.5, so a 104-wide button on the 1280 canvas
         // draws 156 pixels wide.
-        Vector2 resizeRatio = new Vector2 ((float)Screen.width / (System.Single)screenWidth, (float)Screen.height / (System.Single)screenHeight); // calculate ratio from current resolution to screen_width
+        Vector2 resizeRatio = new Vector2 ((float)Screen.width / screenWidth, (float)Screen.height / screenHeight); // calculate ratio from current resolution to screen_width
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(resizeRatio.x, resizeRatio.y, 1)); // scale all GUI elements by ratio
     }
 }

@@ -12,7 +12,7 @@ public class bullets : MonoBehaviour
     {
         // Spins about the world Y axis at 150 degrees per second, scaled by frame time so the
         // speed does not depend on frame rate.
-        gameObject.transform.eulerAngles = gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x, gameObject.transform.eulerAngles.y + Time.deltaTime*150, gameObject.transform.eulerAngles.z);
+        gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x, gameObject.transform.eulerAngles.y + Time.deltaTime*150, gameObject.transform.eulerAngles.z);
     }
     public virtual void Main()
     {

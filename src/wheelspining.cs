@@ -11,7 +11,7 @@ public class wheelspining : MonoBehaviour
     public virtual void Update()
     {
         // Rolls about the Z axis at 150 degrees per second, independent of frame rate.
-        gameObject.transform.eulerAngles = gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x, gameObject.transform.eulerAngles.y, gameObject.transform.eulerAngles.z + Time.deltaTime*150);
+        gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x, gameObject.transform.eulerAngles.y, gameObject.transform.eulerAngles.z + Time.deltaTime*150);
     }
     public virtual void Main()
     {
