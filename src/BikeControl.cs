@@ -108,14 +108,11 @@ public class BikeControl : MonoBehaviour
     public virtual void Start()
     {
         speed_ = norm_speed;
-        float num;
-        Vector3 vector;
-        num = 1.2f;
         // Gives the bike a small forward push on the z axis so it is already moving on the first
         // frame.
-        vector = rigidbody.velocity;
-        vector.z = num;
-        rigidbody.velocity = vector;
+        Vector3 velocity = rigidbody.velocity;
+        velocity.z = 1.2f;
+        rigidbody.velocity = velocity;
         // A Sound value of 0 means sound is on; this check is repeated before every sound in the
         // class.
         if (PlayerPrefs.GetInt("Sound", 0) == 0)
@@ -164,18 +161,6 @@ public class BikeControl : MonoBehaviour
 
     public virtual void Update()
     {
-        float num21;
-        Vector3 vector1;
-        float num22;
-        Vector3 vector2;
-        float num23;
-        Vector3 vector3;
-        int num30;
-        Vector3 vector10;
-        float num31;
-        Vector3 vector11;
-        float num32;
-        Vector3 vector12;
         if (game_over && PlayerPrefs.GetInt("Sound", 0) == 0 && nitros_.isPlaying)
         {
             nitros_.Stop();
@@ -195,35 +180,35 @@ public class BikeControl : MonoBehaviour
         {
             // Touch buttons are read before the steering and boost logic so Fire_Btn and Stunt_Btn
             // are current for this frame.
-            StuntButoon();
-            FireButoon();
+            StuntButton();
+            FireButton();
             if (!audio.isPlaying && !game_over && !help_bool)
             {
                 audio.Play();
             }
             // Rigidbody speed in m/s times 3.6 gives km/h; for example 20 m/s is 72 km/h.
-            float num = rigidbody.velocity.magnitude * 3.6f;
-            speed_cur = num;
+            float speed = rigidbody.velocity.magnitude * 3.6f;
+            speed_cur = speed;
             // Tilt is doubled and then capped to unit length so hard tilts do not push steering
             // past 1.
-            Vector3 vector = Input.acceleration * 2f;
-            if (vector.sqrMagnitude > 1)
+            Vector3 tilt = Input.acceleration * 2f;
+            if (tilt.sqrMagnitude > 1)
             {
-                vector.Normalize();
+                tilt.Normalize();
             }
             // Steering scales with speed. At 70 km/h with norm 140 the factor is 0.75. At 120 km/h
             // and above it is halved, so 140 km/h gives 0.75 again instead of 1.5.
-            if (num < 120)
+            if (speed < 120)
             {
-                vector.x = vector.x * num / norm_speed * 1.5f;
+                tilt.x = tilt.x * speed / norm_speed * 1.5f;
             }
             else
             {
-                vector.x = vector.x * 0.5f * (num / norm_speed) * 1.5f;
+                tilt.x = tilt.x * 0.5f * (speed / norm_speed) * 1.5f;
             }
             // a.x holds steering times 100, rounded; it drives the sideways move near the end of
             // Update.
-            a.x = Mathf.Round(vector.x * 100);
+            a.x = Mathf.Round(tilt.x * 100);
             if (!anim.GetBool("crash"))
             {
                 // Nitro needs the drive-start state to have been reached and a boost amount above
@@ -233,10 +218,9 @@ public class BikeControl : MonoBehaviour
                     anim.SetInteger("special", 25);
                     anim_biker.SetInteger("special", 25);
                     speed_ = max_speed;
-                    num21 = tilt_max * vector.x;
-                    vector1 = gameObject.transform.eulerAngles;
-                    vector1.z = num21;
-                    gameObject.transform.eulerAngles = vector1;
+                    Vector3 angles = gameObject.transform.eulerAngles;
+                    angles.z = tilt_max * tilt.x;
+                    gameObject.transform.eulerAngles = angles;
                     wheel_back.brakeTorque = 0f;
                     // Boost applies 400.5 times the normal torque; negative torque is forward for
                     // this wheel setup.
@@ -265,7 +249,7 @@ public class BikeControl : MonoBehaviour
                 }
                 // Motor torque is applied until the speed reaches speed_; above that, both wheels
                 // brake at 300.
-                if (num < speed_ && start_)
+                if (speed < speed_ && start_)
                 {
                     wheel_back.brakeTorque = 0f;
                     wheel_front.brakeTorque = 0f;
@@ -315,10 +299,9 @@ public class BikeControl : MonoBehaviour
                     {
                         cheer_ = true;
                     }
-                    num22 = tilt_max * vector.x;
-                    vector2 = gameObject.transform.eulerAngles;
-                    vector2.z = num22;
-                    gameObject.transform.eulerAngles = vector2;
+                    Vector3 angles = gameObject.transform.eulerAngles;
+                    angles.z = tilt_max * tilt.x;
+                    gameObject.transform.eulerAngles = angles;
                 }
                 else if (!Fire_Btn || !(boost_amoutn > 0))
                 {
@@ -338,10 +321,9 @@ public class BikeControl : MonoBehaviour
                     }
                     wheel_back.motorTorque = 0f;
                     speed_ = norm_speed;
-                    num23 = (tilt_max + 10) * vector.x;
-                    vector3 = gameObject.transform.eulerAngles;
-                    vector3.z = num23;
-                    gameObject.transform.eulerAngles = vector3;
+                    Vector3 angles = gameObject.transform.eulerAngles;
+                    angles.z = (tilt_max + 10) * tilt.x;
+                    gameObject.transform.eulerAngles = angles;
                     anim.SetFloat("speed", 0f);
                     if (nos_[0].active)
                     {
@@ -350,21 +332,18 @@ public class BikeControl : MonoBehaviour
                     }
                 }
                 // Yaw is forced to 180 each frame so the bike always faces down the track.
-                num30 = 180;
-                vector10 = transform.eulerAngles;
-                vector10.y = num30;
-                transform.eulerAngles = vector10;
+                Vector3 facing = transform.eulerAngles;
+                facing.y = 180;
+                transform.eulerAngles = facing;
                 // Steering moves the bike sideways directly, at a.x / 5 units per second, for
                 // example a.x = 50 gives 10 units/s.
-                num31 = gameObject.transform.position.x + Time.deltaTime * a.x / 5;
-                vector11 = gameObject.transform.position;
-                vector11.x = num31;
-                gameObject.transform.position = vector11;
+                Vector3 position = gameObject.transform.position;
+                position.x += Time.deltaTime * a.x / 5;
+                gameObject.transform.position = position;
                 // Sideways position is kept in the lane range -6 to 11.
-                num32 = Mathf.Clamp(gameObject.transform.position.x, -6f, 11f);
-                vector12 = gameObject.transform.position;
-                vector12.x = num32;
-                gameObject.transform.position = vector12;
+                position = gameObject.transform.position;
+                position.x = Mathf.Clamp(position.x, -6f, 11f);
+                gameObject.transform.position = position;
             }
             else
             {
@@ -443,36 +422,34 @@ public class BikeControl : MonoBehaviour
             if (biker_.ammo_count > 0)
             {
             }
-            float num3;
             // Distance shown in km is z position divided by 200.
-            num3 = gameObject.transform.position.z / 200;
+            float km = gameObject.transform.position.z / 200;
             // The speed readout never shows more than the target speed_.
             if (speed_cur < speed_)
             {
-                GUI.Label(new Rect(Swidth / 2, Sheight - 140, 205, 42), speed_cur.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
-                GUI.Label(new Rect(0, Sheight - 140, 205, 42), speed_cur.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
+                GUI.Label(new Rect(Swidth / 2, Sheight - 140, 205, 42), speed_cur.ToString("F0") + " km/h \n  " + km.ToString("F0") + " km", meeter_);
+                GUI.Label(new Rect(0, Sheight - 140, 205, 42), speed_cur.ToString("F0") + " km/h \n  " + km.ToString("F0") + " km", meeter_);
             }
             else
             {
-                GUI.Label(new Rect(Swidth / 2, Sheight - 140, 205, 42), speed_.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
-                GUI.Label(new Rect(0, Sheight - 140, 205, 42), speed_.ToString("F0") + " km/h \n  " + num3.ToString("F0") + " km", meeter_);
+                GUI.Label(new Rect(Swidth / 2, Sheight - 140, 205, 42), speed_.ToString("F0") + " km/h \n  " + km.ToString("F0") + " km", meeter_);
+                GUI.Label(new Rect(0, Sheight - 140, 205, 42), speed_.ToString("F0") + " km/h \n  " + km.ToString("F0") + " km", meeter_);
             }
             // The high score is saved while the run is still going, as soon as the distance passes
             // it.
-            if (num3 > PlayerPrefs.GetFloat("HighScore", 0))
+            if (km > PlayerPrefs.GetFloat("HighScore", 0))
             {
-                PlayerPrefs.SetFloat("HighScore", num3);
+                PlayerPrefs.SetFloat("HighScore", km);
             }
         }
     }
 
     public static void AutoResize(int screenWidth, int screenHeight)
     {
-        Vector2 vector;
         // Each scale factor is the screen size divided by the design size; for example 1920/1280
         // is 1.5.
-        vector = new Vector2(Screen.width / (float)screenWidth, Screen.height / (float)screenHeight);
-        GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(vector.x, vector.y, 1f));
+        Vector2 resizeRatio = new Vector2(Screen.width / (float)screenWidth, Screen.height / (float)screenHeight);
+        GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(resizeRatio.x, resizeRatio.y, 1f));
     }
 
     public virtual void OnTriggerEnter(Collider obj)
@@ -505,9 +482,7 @@ public class BikeControl : MonoBehaviour
         if (cash == 100)
         {
             cash_time = 2;
-            int num;
-            num = PlayerPrefs.GetInt("Cash", 0);
-            num += 100;
+            int cash_total = PlayerPrefs.GetInt("Cash", 0) + 100;
             showcash_anim.SendMessage("PlayAnimation", 0);
             // The first 100 award also marks help as seen and hides it.
             if (PlayerPrefs.GetInt("Help", 0) == 0)
@@ -516,25 +491,21 @@ public class BikeControl : MonoBehaviour
                 CancelInvoke("showhelp");
                 help_bool = false;
             }
-            PlayerPrefs.SetInt("Cash", num);
+            PlayerPrefs.SetInt("Cash", cash_total);
         }
         if (cash == 10)
         {
             cash_time = 2;
-            int num2;
-            num2 = PlayerPrefs.GetInt("Cash", 0);
-            num2 += 10;
+            int cash_total = PlayerPrefs.GetInt("Cash", 0) + 10;
             showcash_anim10.SendMessage("PlayAnimation", 0);
-            PlayerPrefs.SetInt("Cash", num2);
+            PlayerPrefs.SetInt("Cash", cash_total);
         }
         if (cash == 15)
         {
             cash_time = 2;
-            int num3;
-            num3 = PlayerPrefs.GetInt("Cash", 0);
-            num3 += 15;
+            int cash_total = PlayerPrefs.GetInt("Cash", 0) + 15;
             showcash_anim15.SendMessage("PlayAnimation", 0);
-            PlayerPrefs.SetInt("Cash", num3);
+            PlayerPrefs.SetInt("Cash", cash_total);
         }
     }
 
@@ -705,30 +676,24 @@ public class BikeControl : MonoBehaviour
         }
     }
 
-    public virtual void FireButoon()
+    public virtual void FireButton()
     {
-        int num4;
-        int num5;
-        num4 = Input.touchCount;
-        for (num5 = 0; num5 < num4; num5++)
+        int count = Input.touchCount;
+        for (int i = 0; i < count; i++)
         {
-            Touch touch;
-            bool flag;
-            Vector2 vector;
-            touch = Input.GetTouch(num5);
-            flag = false;
-            vector = default(Vector2);
-            vector = touch.position;
+            Touch touch = Input.GetTouch(i);
+            bool inZone = false;
+            Vector2 position = touch.position;
             // Touch y starts at the bottom of the screen, but the zone Rects use a top-left
             // origin, so y is flipped first.
-            vector.y = Screen.height - vector.y;
-            if (touchZone.Contains(vector))
+            position.y = Screen.height - position.y;
+            if (touchZone.Contains(position))
             {
-                flag = true;
+                inZone = true;
             }
             // A finger is claimed only when it differs from the current owner, so a held finger is
             // not counted again as a new tap.
-            if (flag && (lastFingerId == -1 || lastFingerId != touch.fingerId))
+            if (inZone && (lastFingerId == -1 || lastFingerId != touch.fingerId))
             {
                 lastFingerId = touch.fingerId;
                 if (tapTimeWindow > 0)
@@ -781,30 +746,24 @@ public class BikeControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Same finger-ownership logic as FireButoon, applied to the stunt zone.
+    /// Same finger-ownership logic as FireButton, applied to the stunt zone.
     /// </summary>
-    public virtual void StuntButoon()
+    public virtual void StuntButton()
     {
-        int num6;
-        int num7;
-        num6 = Input.touchCount;
-        for (num7 = 0; num7 < num6; num7++)
+        int count = Input.touchCount;
+        for (int i = 0; i < count; i++)
         {
-            Touch touch2;
-            bool flag;
-            Vector2 vector2;
-            touch2 = Input.GetTouch(num7);
-            flag = false;
-            vector2 = default(Vector2);
-            vector2 = touch2.position;
-            vector2.y = Screen.height - vector2.y;
-            if (StunttouchZone.Contains(vector2))
+            Touch touch = Input.GetTouch(i);
+            bool inZone = false;
+            Vector2 position = touch.position;
+            position.y = Screen.height - position.y;
+            if (StunttouchZone.Contains(position))
             {
-                flag = true;
+                inZone = true;
             }
-            if (flag && (StuntlastFingerId == -1 || StuntlastFingerId != touch2.fingerId))
+            if (inZone && (StuntlastFingerId == -1 || StuntlastFingerId != touch.fingerId))
             {
-                StuntlastFingerId = touch2.fingerId;
+                StuntlastFingerId = touch.fingerId;
                 if (StunttapTimeWindow > 0)
                 {
                     StunttapCount += 1;
@@ -814,7 +773,7 @@ public class BikeControl : MonoBehaviour
                     StunttapCount = 1;
                     StunttapTimeWindow = StunttapTimeDelta;
                 }
-                if (touch2.phase == TouchPhase.Began)
+                if (touch.phase == TouchPhase.Began)
                 {
                     Stunt_Btn_down = true;
                 }
@@ -823,9 +782,9 @@ public class BikeControl : MonoBehaviour
             {
                 Stunt_Btn_down = false;
             }
-            if (StuntlastFingerId == touch2.fingerId)
+            if (StuntlastFingerId == touch.fingerId)
             {
-                if (touch2.phase == TouchPhase.Ended || touch2.phase == TouchPhase.Canceled)
+                if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                 {
                     Stunt_Btn = false;
                     Stunt_Btn_down = false;
