@@ -12,13 +12,10 @@ public class BikeControlMain : MonoBehaviour
 
     public virtual void Update()
     {
-        float num;
-        Vector3 vector;
         // Moves forward at a constant 30 units per second along z, with no physics.
-        num = gameObject.transform.position.z + Time.deltaTime * 30;
-        vector = gameObject.transform.position;
-        vector.z = num;
-        gameObject.transform.position = vector;
+        Vector3 position = gameObject.transform.position;
+        position.z += Time.deltaTime * 30;
+        gameObject.transform.position = position;
     }
 
     public virtual void Main()

@@ -76,8 +76,7 @@ public class BikerControl : MonoBehaviour {
 		/// </summary>
 		public virtual GameObject  GetTarget ( ) {
 		// find all the enemies with required tag.
-		GameObject[] gos  = null;
-		gos = GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("Enemy");
 		GameObject closest = null;
 		float distance = Mathf.Infinity; 
 		Vector3 position = transform.position; 
@@ -105,9 +104,9 @@ public class BikerControl : MonoBehaviour {
 		if(animator.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.Blend Tree"))//if running animation layer exist
 		{
 			//reset position
-			float _x = 0;transform.localPosition = new Vector3(_x, transform.localPosition.y , transform.localPosition.z);
-			float _y = 0;transform.localPosition = new Vector3(transform.localPosition.x, _y , transform.localPosition.z);
-			float _z = 0;transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y , _z);
+			transform.localPosition = new Vector3(0, transform.localPosition.y , transform.localPosition.z);
+			transform.localPosition = new Vector3(transform.localPosition.x, 0 , transform.localPosition.z);
+			transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y , 0);
 		}
 		
 	}
@@ -144,8 +143,7 @@ public class BikerControl : MonoBehaviour {
 				//target veertical aim
 				Vector3 pos_ = new Vector3(target_obj.transform.position.x,target_obj.transform.position.y + 1.2f,target_obj.transform.position.z);
 			
-				GameObject bullet_clone;
-				bullet_clone = (GameObject)Instantiate(bullet,bullet_point.transform.position,bullet_point.transform.rotation);
+				GameObject bullet_clone = (GameObject)Instantiate(bullet,bullet_point.transform.position,bullet_point.transform.rotation);
 			// Unparented so the bullet does not follow the bike's motion.
 			bullet_clone.transform.parent = null;
 			// Bullets get a target only when one was found in the last IK pass.
@@ -153,8 +151,7 @@ public class BikerControl : MonoBehaviour {
 			}
 			else
 			{
-				GameObject bullet_clone;
-				bullet_clone = (GameObject)Instantiate(bullet,bullet_point.transform.position,bullet_point.transform.rotation);
+				GameObject bullet_clone = (GameObject)Instantiate(bullet,bullet_point.transform.position,bullet_point.transform.rotation);
 			bullet_clone.transform.parent = null;
 		
 			}

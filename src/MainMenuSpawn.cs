@@ -8,14 +8,14 @@ public class MainMenuSpawn : MonoBehaviour {
 	public int index=0;
 	void Start () {
 		// time is read once at Start; changing it later does not alter the repeat rate.
-		InvokeRepeating("sapwn_obj",1,time);
+		InvokeRepeating("spawn_obj",1,time);
 	}
 	
 	// Update is called once per frame
 	void Update () {
 	
 	}
-	void sapwn_obj()
+	void spawn_obj()
 	{
 		// Cycles through cars in order; index starts at 0 and is incremented first, so cars[1]
 		// spawns before cars[0].

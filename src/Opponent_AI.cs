@@ -142,9 +142,9 @@ public class Opponent_AI : MonoBehaviour {
 	public void LineChange()
 	{
 		// Moves x a small fraction of the way to des_x each frame, so the car eases into the lane.
-		float targetSteerAngle_ = Mathf.Lerp(gameObject.transform.position.x, des_x, Time.deltaTime*0.2f);
+		float next_x = Mathf.Lerp(gameObject.transform.position.x, des_x, Time.deltaTime*0.2f);
 		Vector3 temp=this.gameObject.transform.position;
-		temp.x=targetSteerAngle_;
+		temp.x=next_x;
 		this.gameObject.transform.position=temp;
 		cur_x=this.gameObject.transform.position.x;
 		// The 0.75 dead zone keeps wheels and body straight once close enough to the target lane.
@@ -176,13 +176,11 @@ public class Opponent_AI : MonoBehaviour {
 		tempDirectnAngles_.y=directsnAngles_;
 		gameObject.transform.localEulerAngles=tempDirectnAngles_;
         // Pitch and roll are forced to 0 each frame so collisions cannot tip the car over.
-        int temp_x=0;
 		Vector3 temp_rot_x=gameObject.transform.eulerAngles;
-		temp_rot_x.x=temp_x;
+		temp_rot_x.x=0;
 		gameObject.transform.eulerAngles=temp_rot_x;
-        int temp_z=0;
 		Vector3 temp_rot_z=gameObject.transform.eulerAngles;
-		temp_rot_z.z=temp_z;
+		temp_rot_z.z=0;
 		gameObject.transform.eulerAngles=temp_rot_z;
 	}
 	public void LineChangeleft()

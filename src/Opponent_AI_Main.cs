@@ -99,9 +99,9 @@ public class Opponent_AI_Main : MonoBehaviour {
 	public void LineChange()
 	{
 		// Each frame x moves a fraction Time.deltaTime*0.2 of the remaining gap to des_x.
-		float targetSteerAngle_ = Mathf.Lerp(gameObject.transform.position.x, des_x, Time.deltaTime*0.2f);
+		float next_x = Mathf.Lerp(gameObject.transform.position.x, des_x, Time.deltaTime*0.2f);
 		Vector3 temp=this.gameObject.transform.position;
-		temp.x=targetSteerAngle_;
+		temp.x=next_x;
 		this.gameObject.transform.position=temp;
 		cur_x=this.gameObject.transform.position.x;
 		if(cur_x>des_x+0.75f)
@@ -132,13 +132,11 @@ public class Opponent_AI_Main : MonoBehaviour {
 		tempDirectnAngles_.y=directsnAngles_;
 		gameObject.transform.localEulerAngles=tempDirectnAngles_;
         // Pitch and roll are reset every frame so the car stays upright.
-        int temp_x=0;
 		Vector3 temp_rot_x=gameObject.transform.eulerAngles;
-		temp_rot_x.x=temp_x;
+		temp_rot_x.x=0;
 		gameObject.transform.eulerAngles=temp_rot_x;
-        int temp_z=0;
 		Vector3 temp_rot_z=gameObject.transform.eulerAngles;
-		temp_rot_z.z=temp_z;
+		temp_rot_z.z=0;
 		gameObject.transform.eulerAngles=temp_rot_z;
 	}
 	public void LineChangeleft()
